@@ -40,7 +40,7 @@ namespace AudioVisualizer
       {
          Vector3[] points = new Vector3[numPoints];
 
-         float goldenRatio = Mathf.PI * (3.0f - Mathf.Sqrt(5.0f));
+         float goldenAngle = Mathf.PI * (3.0f - Mathf.Sqrt(5.0f));
          float offset = 2.0f / numPoints;
 
          for (int i = 0; i < numPoints; i++)
@@ -49,7 +49,7 @@ namespace AudioVisualizer
             float y = i * offset - 1.0f + offset / 2.0f;
             float r = Mathf.Sqrt(1.0f - y * y);
 
-            float phi = i * goldenRatio;
+            float phi = i * goldenAngle;
 
             var x = Mathf.Cos(phi) * r;
             var z = Mathf.Sin(phi) * r;
